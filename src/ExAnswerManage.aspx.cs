@@ -6,18 +6,18 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using ZoomLa.BLL;
-using ZoomLa.Common;
-using ZoomLa.Model;
+using EvreTix.BLL;
+using EvreTix.Common;
+using EvreTix.Model;
 
 public partial class manage_Question_ExAnswerManage : CustomerPageAction 
 {
-    protected ZoomLa.BLL.B_ExAnswer all = new ZoomLa.BLL.B_ExAnswer();
-	protected ZoomLa.BLL.B_ExClassgroup ClassGroupBll = new ZoomLa.BLL.B_ExClassgroup();
-    protected ZoomLa.BLL.B_ExStudent StudentBll = new ZoomLa.BLL.B_ExStudent();
+    protected EvreTix.BLL.B_ExAnswer all = new EvreTix.BLL.B_ExAnswer();
+	protected EvreTix.BLL.B_ExClassgroup ClassGroupBll = new EvreTix.BLL.B_ExClassgroup();
+    protected EvreTix.BLL.B_ExStudent StudentBll = new EvreTix.BLL.B_ExStudent();
     protected void Page_Load(object sender, EventArgs e)
     {
-		ZoomLa.BLL.B_Admin da = new ZoomLa.BLL.B_Admin();
+		EvreTix.BLL.B_Admin da = new EvreTix.BLL.B_Admin();
         da.CheckIsLogin();
 		if (Request.QueryString["menu"] != null && Request.QueryString["menu"] == "delete")
         {

@@ -6,14 +6,14 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using ZoomLa.BLL;
+using EvreTix.BLL;
 
 public partial class manage_Exam_InputTechUser : CustomerPageAction 
 {
-    protected ZoomLa.BLL.B_Recruitment RecruitmentBll = new ZoomLa.BLL.B_Recruitment();
+    protected EvreTix.BLL.B_Recruitment RecruitmentBll = new EvreTix.BLL.B_Recruitment();
     protected void Page_Load(object sender, EventArgs e)
     {
-		ZoomLa.BLL.B_Admin da = new ZoomLa.BLL.B_Admin();
+		EvreTix.BLL.B_Admin da = new EvreTix.BLL.B_Admin();
         da.CheckIsLogin();
 		DataTable dt = RecruitmentBll.GetRecruintmentallTech();
         if (dt != null && dt.Rows.Count > 0)

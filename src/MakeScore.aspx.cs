@@ -197,6 +197,7 @@ public class manage_Exam_MakeScore : CustomerPageAction
                         {
                             cc += dzm[j] + "<input id='" + id + (j + 1) + "' name='" + id + (j + 1) + "' type='text' value='" + (j < asdf.Length ? asdf[j] : "") + "' />";
                         }
+                        cc += dzm[dzm.Length - 1];
 
                     }
                     content = cc;

@@ -6,9 +6,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using ZoomLa.BLL;
-using ZoomLa.Common;
-using ZoomLa.Model;
+using EvreTix.BLL;
+using EvreTix.Common;
+using EvreTix.Model;
 
 public partial class manage_Question_Paper_QuestionManage : CustomerPageAction
 {
@@ -100,10 +100,10 @@ public partial class manage_Question_Paper_QuestionManage : CustomerPageAction
             Nextpage.Enabled = true;
 
 
-        Toppage.Text = "<a href=?Currentpage=0&txtPage=" + objPds.PageSize + ">首页</a>";
-        Nextpage.Text = "<a href=?Currentpage=" + iN + "&txtPage=" + objPds.PageSize + " >上一页</a>";
-        Downpage.Text = "<a href=?Currentpage=" + iM + "&txtPage=" + objPds.PageSize + " >下一页</a>";
-        Endpage.Text = "<a href=?Currentpage=" + numPage + "&txtPage=" + objPds.PageSize + " >尾页</a>";
+        Toppage.Text = "<a href=?pid=" + DataConverter.CLng(Request.QueryString["pid"]) + "&Currentpage=0&txtPage=" + objPds.PageSize + ">首页</a>";
+        Nextpage.Text = "<a href=?pid=" + DataConverter.CLng(Request.QueryString["pid"]) + "&Currentpage=" + iN + "&txtPage=" + objPds.PageSize + " >上一页</a>";
+        Downpage.Text = "<a href=?pid=" + DataConverter.CLng(Request.QueryString["pid"]) + "&Currentpage=" + iM + "&txtPage=" + objPds.PageSize + " >下一页</a>";
+        Endpage.Text = "<a href=?pid=" + DataConverter.CLng(Request.QueryString["pid"]) + "&Currentpage=" + numPage + "&txtPage=" + objPds.PageSize + " >尾页</a>";
 
         Nowpage.Text = CurrentPage.ToString(); PageSize.Text = n.ToString(); int p;
         txtPage.Text = objPds.PageSize.ToString();

@@ -6,15 +6,15 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using ZoomLa.BLL;
-using ZoomLa.Common;
+using EvreTix.BLL;
+using EvreTix.Common;
 
 public partial class manage_Question_SelecQuestionClass : CustomerPageAction 
 {
-    ZoomLa.BLL.B_Exam_Class cll = new ZoomLa.BLL.B_Exam_Class();
+    EvreTix.BLL.B_Exam_Class cll = new EvreTix.BLL.B_Exam_Class();
     protected void Page_Load(object sender, EventArgs e)
     {
-		ZoomLa.BLL.B_Admin od = new ZoomLa.BLL.B_Admin();
+		EvreTix.BLL.B_Admin od = new EvreTix.BLL.B_Admin();
         od.CheckIsLogin();
 		if (!Page.IsPostBack)
         {

@@ -1,0 +1,4 @@
+public partial class manage_Question_SelecQuestionClass
+{
+    protected global::System.Web.UI.WebControls.TreeView tvNav;
+}
