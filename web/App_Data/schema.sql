@@ -11,10 +11,10 @@ CREATE TABLE Exam_Type (t_id INTEGER PRIMARY KEY, t_name TEXT, t_type INTEGER);
 CREATE TABLE Exam_Sys_Questions (p_id INTEGER PRIMARY KEY, p_title TEXT, p_Inputer TEXT, p_Difficulty INTEGER,
   p_Class INTEGER, p_Content TEXT, p_Views INTEGER, p_Type INTEGER, p_Knowledge INTEGER, p_CreateTime DATETIME,
   p_Optioninfo TEXT, p_ChoseNum INTEGER, p_shuming TEXT, p_Answer TEXT, p_Shipin TEXT, Paper_Id INTEGER,
-  p_Order INTEGER, p_defaultScores REAL, IsToShare INTEGER, parentId INTEGER);
+  p_Order INTEGER, p_defaultScores DOUBLE, IsToShare INTEGER, parentId INTEGER);
 CREATE TABLE Exam_Sys_Papers (id INTEGER PRIMARY KEY, p_name TEXT, p_class INTEGER);
-CREATE TABLE Paper_Questions (id INTEGER PRIMARY KEY, PaperID INTEGER, QuestionType INTEGER, QuesNum INTEGER, Course REAL);
-CREATE TABLE ScoreStatics (ID INTEGER PRIMARY KEY, PaperID INTEGER, QuestionIDs TEXT, Answer TEXT, Fraction REAL,
+CREATE TABLE Paper_Questions (id INTEGER PRIMARY KEY, PaperID INTEGER, QuestionType INTEGER, QuesNum INTEGER, Course DOUBLE);
+CREATE TABLE ScoreStatics (ID INTEGER PRIMARY KEY, PaperID INTEGER, QuestionIDs TEXT, Answer TEXT, Fraction DOUBLE,
   GraderWill TEXT, ProfileScore INTEGER DEFAULT 0);
 
 -- 密码为MD5：admin / admin123，student / student123
