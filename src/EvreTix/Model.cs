@@ -4,28 +4,23 @@ namespace EvreTix.Model
 {
     public class M_AdminInfo
     {
-        public int AdminId;
         public string AdminName;
     }
     public class M_ExStudent
     {
-        public int ID;
         public int Stugroup;//班级组ID
     }
     public class M_ExClassgroup
     {
-        public int GroupID;
         public string Regulationame;//班级组名称
     }
     public class M_Exam_Class
     {
         public int C_id;
-        public string C_ClassName;
     }
     public class M_ExamPoint
     {
         public int ID;
-        public string TestPoint;
     }
     public class M_Exam_Type
     {
@@ -64,7 +59,6 @@ namespace EvreTix.Model
     }
     public class M_ScoreStatics
     {
-        public int ID;
         public string QuestionIDs;
         public string Answer;//试题ID,答案|
         public double Fraction;
