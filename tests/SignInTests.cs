@@ -8,7 +8,7 @@ public class SignInTests
     public SignInTests(Site site) { this.site = site; }
 
     [Fact]
-    public async Task ManagePageSendsToSignInAndBack()
+    public async Task ManagePagesSendToSignInOfTheirKindAndBack()
     {
         var b = new Browser(site);
         await b.Get("/manage/Exam/InputTechUser.aspx");
@@ -19,5 +19,7 @@ public class SignInTests
         await b.Post("TxtName", "admin", "TxtPassword", "admin123", "BtnLogin", "登录");
         Assert.Equal("/manage/Exam/InputTechUser.aspx", b.Url.AbsolutePath);
         Assert.Contains("选择招生人员", b.Html);
+        await b.Get("/manage/Exam/MakeScore.aspx?pid=1&sid=1");
+        Assert.Equal("/User/Login.aspx", b.Url.AbsolutePath);
     }
 }
