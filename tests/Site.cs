@@ -33,16 +33,17 @@ public class Site : IDisposable
         var start = new ProcessStartInfo("bash", "start.sh") { UseShellExecute = false, WorkingDirectory = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../..")) };
         start.EnvironmentVariables["PORT"] = port.ToString();
         process = Process.Start(start);
-        for (int i = 0; ; i++)
+        for (int i = 0; i < 120; i++)
         {
             try
             {
                 if (new HttpClient().GetAsync(Address + "/manage/Login.aspx").Result.StatusCode == HttpStatusCode.OK)
-                    break;
+                    return;
             }
-            catch (AggregateException) when (i < 120) { }
+            catch (AggregateException) { }
             Thread.Sleep(1000);
         }
+        throw new TimeoutException("the site did not start on " + Address);
     }
 
     public void Dispose()
