@@ -94,7 +94,7 @@ public class manage_Exam_MakeScore : CustomerPageAction
                    qids += modelq.p_id + ",";
                 }
             }
-            string sqids=    qids.Substring(0, qids.Length - 1);
+            string sqids=    qids.TrimEnd(',');
 
              DataTable table = bstatics.GetSelect(sqids);
                Repeater GridView2 = e.Item.FindControl("Repeater2") as Repeater;
@@ -195,7 +195,7 @@ public class manage_Exam_MakeScore : CustomerPageAction
                         string[] asdf = youranswer.Split('^');
                         for (int j = 0; j < dzm.Length - 1; j++)
                         {
-                            cc += dzm[j] + "<input id='" + id + (j + 1) + "' name='" + id + (j + 1) + "' type='text' value='" + (j < asdf.Length ? asdf[j] : "") + "' />";
+                            cc += dzm[j] + "<input id='" + id + (j + 1) + "' name='" + id + (j + 1) + "' type='text' value='" + (j < asdf.Length ? HttpUtility.HtmlEncode(asdf[j]) : "") + "' />";
                         }
                         cc += dzm[dzm.Length - 1];
 
@@ -203,7 +203,7 @@ public class manage_Exam_MakeScore : CustomerPageAction
                     content = cc;
                     break;
                 case 5://问答
-                    content = _model.p_Content + "<br><textarea id='" + id + "1' name='" + id + "' style='height: 96px; width: 420px' onblur=\"GetAnswer('"+Pid+"','" + id + "',this.value)\">"+youranswer+"</textarea>";
+                    content = _model.p_Content + "<br><textarea id='" + id + "1' name='" + id + "' style='height: 96px; width: 420px' onblur=\"GetAnswer('"+Pid+"','" + id + "',this.value)\">"+HttpUtility.HtmlEncode(youranswer)+"</textarea>";
                     break;
                 default:
                     break;

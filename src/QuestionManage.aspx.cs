@@ -108,13 +108,12 @@ public partial class manage_Question_Paper_QuestionManage : CustomerPageAction
         Nowpage.Text = CurrentPage.ToString(); PageSize.Text = n.ToString(); int p;
         txtPage.Text = objPds.PageSize.ToString();
 
-        if (!this.Page.IsPostBack)
+        DropDownList1.Items.Clear();
+        for (p = 1; p <= n; p++)
         {
-            for (p = 1; p <= n; p++)
-            {
-                DropDownList1.Items.Add(p.ToString());
-            }
+            DropDownList1.Items.Add(p.ToString());
         }
+        DropDownList1.SelectedIndex = CurrentPage - 1;
 
     }
 

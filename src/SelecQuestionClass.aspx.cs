@@ -46,7 +46,7 @@ public partial class manage_Question_SelecQuestionClass : CustomerPageAction
                 TreeNode childNode = new TreeNode();
                 childNode.Value = dr["C_Id"].ToString();
                 childNode.Text = dr["C_ClassName"].ToString();
-                childNode.NavigateUrl = CustomerPageAction.customPath2 + "Exam/SelecQuestionClass.aspx?c_id=" + dr["C_Id"].ToString() + "&c_name=" + dr["C_ClassName"].ToString();
+                childNode.NavigateUrl = CustomerPageAction.customPath2 + "Exam/SelecQuestionClass.aspx?c_id=" + dr["C_Id"].ToString() + "&c_name=" + HttpUtility.UrlEncode(dr["C_ClassName"].ToString());
                 childNode.ToolTip = dr["C_ClassName"].ToString();
                 NewNode.ChildNodes.Add(childNode);
                 InitTreeNode(childNode.ChildNodes, DataConverter.CLng(dr["C_Id"].ToString()));
@@ -62,7 +62,7 @@ public partial class manage_Question_SelecQuestionClass : CustomerPageAction
             childNode = new TreeNode();
             childNode.Value = dr["C_Id"].ToString();
             childNode.Text = dr["C_ClassName"].ToString();
-            childNode.NavigateUrl = "SelecQuestionClass.aspx?c_id=" + dr["C_Id"].ToString() + "&c_name=" + dr["C_ClassName"].ToString();
+            childNode.NavigateUrl = "SelecQuestionClass.aspx?c_id=" + dr["C_Id"].ToString() + "&c_name=" + HttpUtility.UrlEncode(dr["C_ClassName"].ToString());
             childNode.ToolTip = dr["C_ClassName"].ToString();
             Nds.Add(childNode);
         }

@@ -32,6 +32,7 @@ public class Paper_QuestionManageTests
         await b.Post("txtPage", "1", "__EVENTTARGET", "txtPage");
         Assert.Equal(1, b.Count("name=\"item\""));
         Assert.Contains("<span id=\"PageSize\">3</span>", b.Html);
+        Assert.Equal(3, b.Count("<option"));
         await b.Get(Regex.Match(b.Html, "id=\"Downpage\"><a href=(\\S+)").Groups[1].Value);
         Assert.Contains("试卷标题：期中考试", b.Html);
         Assert.Equal(1, b.Count("name=\"item\""));
