@@ -42,8 +42,7 @@ public class manage_Exam_MakeScore : CustomerPageAction
     {
         int id = DataConverter.CLng(Request.QueryString["pid"]);
         ViewState["id"] = id;
-        M_Exam_Sys_Papers model = new M_Exam_Sys_Papers();
-        model = besp.GetSelect(id);
+        M_Exam_Sys_Papers model = besp.GetSelect(id);
         if (model != null && model.id > 0)
         {
             Hsid.Value = Request.QueryString["sid"];
@@ -57,7 +56,7 @@ public class manage_Exam_MakeScore : CustomerPageAction
             {
                 foreach (DataRow dr in dt.Rows)
                 {
-                    MarkTotal += DataConverter.CDouble(dr["Course"]) * (DataConverter.CLng(dr["QuesNum"]));
+                    MarkTotal += DataConverter.CDouble(dr["Course"]) * DataConverter.CLng(dr["QuesNum"]);
                     CourseTotal += DataConverter.CLng(dr["QuesNum"]);
                 }
                 Repeater1.DataSource = dt.DefaultView;
@@ -80,8 +79,6 @@ public class manage_Exam_MakeScore : CustomerPageAction
         if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
         {
             HiddenField hfQid = e.Item.FindControl("hfid") as HiddenField;
-            HiddenField hfNum = e.Item.FindControl("hfNum") as HiddenField;
-            long qId = DataConverter.CLng(hfQid.Value);
             M_ScoreStatics model1 = bstatics.GetSelect(Convert.ToInt32(Hsid.Value));
             string QIDs = model1.QuestionIDs.Substring(2);
             string[] info = QIDs.Split(',');
@@ -113,18 +110,13 @@ public class manage_Exam_MakeScore : CustomerPageAction
         int Pid = DataConverter.CLng(Request.QueryString["pid"]);
         int _sid = Convert.ToInt32(Request.QueryString["sid"]);
         M_ScoreStatics model1 = bstatics.GetSelect(_sid);
-        string  useranswer = model1.Answer;
-        string UserInfo = useranswer;
-        string[] QueryInfo;
+        string UserInfo = model1.Answer;
         string youranswer = "";
-        QueryInfo = UserInfo.Split('|');
-        youranswer = "";
+        string[] QueryInfo = UserInfo.Split('|');
         string[] useranswerinfo;
         for (int i = 0; i < QueryInfo.Length - 1; i++)
         {
-            string str1 = QueryInfo[i];
-            char[] chArray1 = new char[] { ',' };
-            useranswerinfo = str1.Split(chArray1);
+            useranswerinfo = QueryInfo[i].Split(',');
             if (useranswerinfo[0] == id)
             {
                 for (int j = 1; j < useranswerinfo.Length; j++)
@@ -214,7 +206,6 @@ public class manage_Exam_MakeScore : CustomerPageAction
     }
     public string GetAns(string id)
     {
-         int Pid = DataConverter.CLng(Request.QueryString["pid"]);
         M_Exam_Sys_Questions _model = besq.GetSelect(DataConverter.CLng(id));
         string content = "";
         if (_model != null && _model.p_id > 0)
