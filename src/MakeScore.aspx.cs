@@ -94,11 +94,11 @@ public class manage_Exam_MakeScore : CustomerPageAction
             string sqids=    qids.TrimEnd(',');
 
              DataTable table = bstatics.GetSelect(sqids);
-               Repeater GridView2 = e.Item.FindControl("Repeater2") as Repeater;
+               Repeater Repeater2 = e.Item.FindControl("Repeater2") as Repeater;
                if ((table != null) && (table.Rows.Count > 0))
                {
-                   GridView2.DataSource = table.DefaultView;
-                   GridView2.DataBind();
+                   Repeater2.DataSource = table.DefaultView;
+                   Repeater2.DataBind();
                }
         }
     }
@@ -181,15 +181,15 @@ public class manage_Exam_MakeScore : CustomerPageAction
                     break;
                 case 4://填空
                     string cc = "";
-                    string[] dzm = _model.p_Content.Split(new string[] { "()" }, StringSplitOptions.None);
-                    if (dzm != null && dzm.Length > 0)
+                    string[] contentparts = _model.p_Content.Split(new string[] { "()" }, StringSplitOptions.None);
+                    if (contentparts != null && contentparts.Length > 0)
                     {
-                        string[] asdf = youranswer.Split('^');
-                        for (int j = 0; j < dzm.Length - 1; j++)
+                        string[] blankanswers = youranswer.Split('^');
+                        for (int j = 0; j < contentparts.Length - 1; j++)
                         {
-                            cc += dzm[j] + "<input id='" + id + (j + 1) + "' name='" + id + (j + 1) + "' type='text' value='" + (j < asdf.Length ? HttpUtility.HtmlEncode(asdf[j]) : "") + "' />";
+                            cc += contentparts[j] + "<input id='" + id + (j + 1) + "' name='" + id + (j + 1) + "' type='text' value='" + (j < blankanswers.Length ? HttpUtility.HtmlEncode(blankanswers[j]) : "") + "' />";
                         }
-                        cc += dzm[dzm.Length - 1];
+                        cc += contentparts[contentparts.Length - 1];
 
                     }
                     content = cc;
@@ -226,11 +226,11 @@ public class manage_Exam_MakeScore : CustomerPageAction
                          content = "正确答案为：正确（True）";
                     break;
                 case 4://填空
-                    string[] sss = _model.p_Answer.Split('&');
+                    string[] answerparts = _model.p_Answer.Split('&');
                     string str = "";
-                    for (int i = 0; i < sss.Length - 1; i++)
+                    for (int i = 0; i < answerparts.Length - 1; i++)
                     {
-                        str += sss[i];
+                        str += answerparts[i];
                     }
                     content = "正确答案为："+str;
                     break;
