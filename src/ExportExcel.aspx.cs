@@ -96,11 +96,11 @@ public partial class manage_Exam_ExportExcel : CustomerPageAction
 
 
         B_Exam_Class bll = new B_Exam_Class();
-        M_Exam_Class mmm = bll.GetSelectByCName(classname);
+        M_Exam_Class model = bll.GetSelectByCName(classname);
         // 0 stands for no match, as it does in the other name lookups.
-        if (mmm != null && mmm.C_id > 0)
+        if (model != null && model.C_id > 0)
         {
-            return mmm.C_id;
+            return model.C_id;
         }
         else
         {
@@ -116,10 +116,10 @@ public partial class manage_Exam_ExportExcel : CustomerPageAction
     public int GetType(string typename)
     {
         B_Exam_Type bll = new B_Exam_Type();
-        M_Exam_Type mmm = bll.GetSelectByName(typename);
-        if (mmm != null && mmm.t_id > 0)
+        M_Exam_Type model = bll.GetSelectByName(typename);
+        if (model != null && model.t_id > 0)
         {
-            return mmm.t_id;
+            return model.t_id;
         }
         else
         {
@@ -135,10 +135,10 @@ public partial class manage_Exam_ExportExcel : CustomerPageAction
     public int GetTestPoint(string poingname)
     {
         PointBll = new B_ExamPoint();
-        M_ExamPoint mmm = PointBll.GetSelectByPointName(poingname);
-        if (mmm != null && mmm.ID > 0)
+        M_ExamPoint model = PointBll.GetSelectByPointName(poingname);
+        if (model != null && model.ID > 0)
         {
-            return mmm.ID;
+            return model.ID;
         }
         else
         {
@@ -154,10 +154,10 @@ public partial class manage_Exam_ExportExcel : CustomerPageAction
     /// <returns></returns>
     private int GetTypeByName(string name)
     {
-        M_Exam_Type mmm = TypeBll.GetSelectByName(name);
-        if (mmm != null && mmm.t_id > 0)
+        M_Exam_Type model = TypeBll.GetSelectByName(name);
+        if (model != null && model.t_id > 0)
         {
-            return mmm.t_id;
+            return model.t_id;
         }
         else
         {
@@ -171,10 +171,10 @@ public partial class manage_Exam_ExportExcel : CustomerPageAction
     /// <returns></returns>
     private int GetCllByName(string name)
     {
-        M_Exam_Class mmm = ClassBll.GetSelectByCName(name, 1);
-        if (mmm != null && mmm.C_id > 0)
+        M_Exam_Class model = ClassBll.GetSelectByCName(name, 1);
+        if (model != null && model.C_id > 0)
         {
-            return mmm.C_id;
+            return model.C_id;
         }
         else
         {
