@@ -203,10 +203,6 @@ public partial class manage_Exam_ExportExcel : CustomerPageAction
     protected void Button1_Click(object sender, EventArgs e)
     {
         StringBuilder str = new StringBuilder();
-        System.IO.StringWriter sw = new System.IO.StringWriter(str);
-        HtmlTextWriter htw = new HtmlTextWriter(sw);
-        Page page = new Page();
-        HtmlForm form = new HtmlForm();
         //以下是提示模板中的行头
         //试题标题,作者,难度,类别,试题内容,使用次数,题型,考点,创建时间,选项,选项数量,说明,答案,视频
         string Head = "试题标题,作者,难度,类别,试题内容,使用次数,题型,考点,创建时间,选项,选项数量,说明,答案,视频";
