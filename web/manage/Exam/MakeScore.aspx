@@ -11,7 +11,6 @@
     <asp:Repeater ID="Repeater1" runat="server" OnItemDataBound="Repeater1_ItemDataBound">
         <ItemTemplate>
             <asp:HiddenField ID="hfid" runat="server" Value='<%#Eval("QuestionType")%>' />
-            <asp:HiddenField ID="hfNum" runat="server" Value='<%#Eval("QuesNum")%>' />
             <h3><%#GetChineseNumd((Container.ItemIndex + 1).ToString())%>、共<%#Eval("QuesNum")%>题，每题<%#Eval("Course")%>分</h3>
             <asp:Repeater ID="Repeater2" runat="server">
                 <ItemTemplate>
